@@ -99,9 +99,9 @@ public class FingerHandler : MonoBehaviour
 			}
 		}
 		
-		// Outside the menu, credits or live unpaused play, or with no touches, any active slice is
-		// ended; this also means desktop mouse input only runs while a touch is present.
-		if (LoopHandler.loopMainState != LoopHandler.MAIN_STATE && LoopHandler.loopMainState != LoopHandler.CREDITS_STATE && LoopHandler.loopMainState != LoopHandler.INGAME_STATE || (LoopHandler.loopMainState == LoopHandler.INGAME_STATE && (StageHandler.playerState != StageHandler.LIVE || LoopHandler.gameInPause == true)) || Input.touches.Length == 0)
+		// Outside the menu, credits or live unpaused play, or with no touches on a touch platform, any
+		// active slice is ended.
+		if (LoopHandler.loopMainState != LoopHandler.MAIN_STATE && LoopHandler.loopMainState != LoopHandler.CREDITS_STATE && LoopHandler.loopMainState != LoopHandler.INGAME_STATE || (LoopHandler.loopMainState == LoopHandler.INGAME_STATE && (StageHandler.playerState != StageHandler.LIVE || LoopHandler.gameInPause == true)) || (Input.touches.Length == 0 && LoopHandler.devicePlatform != LoopHandler.PLATFORM_DESKTOP))
 		{
 			if (slicerState != END_SLICE && slicerState != IDLE)
 			{

@@ -339,12 +339,11 @@ public class SliceHandler : MonoBehaviour  {
 		// the first diagonal and -45 in the second.
 		if((angleModule >= 0 && angleModule <= 22.5f) || (angleModule >= 157.5f && angleModule <= 202.5f)) {
 			mesh01.vertices = StageHandler.verticalSliceAVertices;
-			// Bonus items without a jewel take their UVs from StageHandler. Here both vertical
-			// halves are given the A tex coords.
+			// Bonus items without a jewel take their UVs from StageHandler.
 			if(jewelScript == null) mesh01.uv = StageHandler.verticalSliceATexCoords;
 			mesh01.triangles = StageHandler.verticalSliceATriangles;
 			mesh02.vertices = StageHandler.verticalSliceBVertices;
-			if(jewelScript == null) mesh02.uv = StageHandler.verticalSliceATexCoords;
+			if(jewelScript == null) mesh02.uv = StageHandler.verticalSliceBTexCoords;
 			mesh02.triangles = StageHandler.verticalSliceBTriangles;
 			// Each half gets the UVs of its own colour frame. For two-colour jewels, colorSwitch
 			// decides which colour goes on which half. An unmatched colour keeps the default UVs
