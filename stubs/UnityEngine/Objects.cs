@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        internal bool destroyed;
+        internal bool destroyed, dying;
         public string name;
 
         public static bool operator ==(Object a, Object b)
@@ -97,6 +97,7 @@ namespace UnityEngine
         {
             var c = (Component)MemberwiseClone();
             c.gameObject = target;
+            c.dying = false;
             return c;
         }
     }
@@ -269,7 +270,7 @@ namespace UnityEngine
             return (c, c);
         }
 
-        internal bool Usable => enabled && !destroyed && gameObject.activeInHierarchy;
+        internal bool Usable => enabled && !destroyed && !dying && gameObject.activeInHierarchy;
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
