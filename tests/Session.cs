@@ -50,23 +50,24 @@ sealed class Session : IDisposable
         process.WaitForExit();
     }
 
-    // A cut across a point in 4 frames: touch behind it, move onto it and past it, release.
+    // A cut across a point in 4 frames: touch behind it, move onto it and past it, release; then the
+    // finger stays off for 3 frames, as the slicer needs two idle frames to take a new touch.
     public string Cut(int x, int y, double dx, double dy, int reach = 100) =>
-        Send($"touch {x - dx * reach:0} {y - dy * reach:0}\nmove {x} {y}\nmove {x + dx * reach:0} {y + dy * reach:0}\nrelease");
+        Send($"touch {x - dx * reach:0} {y - dy * reach:0}\nmove {x} {y}\nmove {x + dx * reach:0} {y + dy * reach:0}\nrelease\nwait 0.05");
 
     public static readonly (double dx, double dy)[] Directions = { (0, 1), (1, 0), (0.7, -0.7), (0.7, 0.7) };
 
     // Plays: looks at the screen every 0.1 s and cuts every thrown element on it through its predicted
-    // position; a two-colour jewel that refuses a cut gets the next direction on the next look.
-    public void Play(double seconds, Func<Sprite, bool> skip = null)
+    // position; a two-colour jewel that refuses a cut gets the next direction on the next look. Stops at
+    // game over, or when the screen meets the condition, and returns that screen.
+    public List<Sprite> Play(double seconds, Func<List<Sprite>, bool> until = null)
     {
         var previous = new Dictionary<int, int>();
         var tries = new Dictionary<int, int>();
-        for (double t = 0; t < seconds; t += 0.1)
+        var screen = Show();
+        for (double t = 0; t < seconds && !screen.Any(s => s.Name == "TextGameOver") && !(until?.Invoke(screen) ?? false); t += 0.1)
         {
-            var screen = Show();
-            if (screen.Any(s => s.Name == "TextGameOver")) return;
-            var thrown = screen.Where(s => s.Thrown && s.Y > 40 && s.Y < 760 && !(skip?.Invoke(s) ?? false)).ToList();
+            var thrown = screen.Where(s => s.Thrown && s.Alpha == 1 && s.Y > 40 && s.Y < 760).ToList();
             foreach (var s in thrown)
             {
                 int vy = previous.TryGetValue(s.X, out var py) ? (s.Y - py) / 6 : 0;
@@ -78,7 +79,9 @@ sealed class Session : IDisposable
             foreach (var column in tries.Keys.Where(c => !thrown.Any(s => s.X == c)).ToList()) tries.Remove(column);
             previous = thrown.GroupBy(s => s.X).ToDictionary(g => g.Key, g => g.First().Y);
             Send("wait 0.1");
+            screen = Show();
         }
+        return screen;
     }
 }
 
