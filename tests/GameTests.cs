@@ -67,4 +67,58 @@ public class GameTests
         foreach (var line in new[] { "Game Over", "Level - 1", "$$$ Earned = $0", "Jewels smashed = 0", "Max combo count = 0", "Best multiplier = x0" })
             Assert.Contains(over, l => l.EndsWith($"\"{line}\""));
     }
+
+    [Fact]
+    public void ExtrasGiveTimeTakeTimeOrBlastTheJewelsAround()
+    {
+        using var s = new Session();
+        s.Send(StartGame + SkipHowTo);
+        var left = new[] { "HourglassBonus", "HourglassMalus", "PowerUpBomb", "PowerUpElectricity" }.ToList();
+        bool Coming(Sprite x) => x.Thrown && x.Y > 40 && x.Y < 760 && left.Any(x.Name.StartsWith);
+        while (left.Count > 0)
+        {
+            var extra = s.Play(150, screen => screen.Any(Coming)).First(Coming);
+            var name = left.First(extra.Name.StartsWith);
+            left.Remove(name);
+            var cut = s.Cut(extra.X, extra.Y, 0, 1, 150) + s.Send("wait 0.1\nshow");
+            if (name == "HourglassBonus")
+                Assert.Contains("[sound] hourglass_bonus", cut);
+            else if (name == "HourglassMalus")
+                Assert.Contains("[sound] hourglass_malus", cut);
+            else
+                Assert.Contains(name == "PowerUpBomb" ? "BombFX(Clone)" : "ElectricityFX(Clone)", cut);
+            Assert.Contains(name == "HourglassBonus" ? "\"+$50\"" : name == "HourglassMalus" ? "\"-50% time\"" : "\"+$100\"", cut);
+            if (name == "HourglassBonus") Assert.Contains("\"+10% time\"", cut);
+            if (name != "PowerUpBomb") continue;
+            var whole = s.Show().Where(x => x.Thrown && x.Alpha == 1).ToList();
+            var blast = s.Send("wait 0.5\nshow").Split('\n').Select(Sprite.Parse).Where(x => x != null).ToList();
+            Assert.Contains(blast, x => x.Thrown && x.Alpha < 1 && whole.Any(w => w.Name == x.Name && w.X == x.X));
+        }
+    }
+
+    [Fact]
+    public void TwoFingersSlowTimeToHalfWhileTheChargeLasts()
+    {
+        using var s = new Session();
+        s.Send(StartGame + SkipHowTo);
+        const string twoFingers = "touch 300 400 0\ntouch 900 400 1\nrelease 0\nrelease 1";
+        double Now() => double.Parse(Regex.Matches(s.Send("show"), @"== (\S+) s").Last().Groups[1].Value);
+        Assert.Contains("[sound] slow_motion_on", s.Send(twoFingers));
+        var on = Now();
+        Assert.Equal(2, s.Show().Count(x => x.Name == "TimeSlowFX(Clone)"));
+        s.Play(1.5);
+        Assert.Contains("[sound] slow_motion_off", s.Send(twoFingers));
+        var slow = Now() - on;
+        s.Play(0.6);
+        Assert.Contains("[sound] slow_motion_on", s.Send(twoFingers));
+        on = Now();
+        while (Regex.Matches(s.Log.ToString(), "slow_motion_off").Count < 2) s.Play(0.1);
+        var log = s.Log.ToString();
+        slow += double.Parse(Regex.Match(log.Substring(log.LastIndexOf("slow_motion_off")), @"== (\S+) s").Groups[1].Value) - on;
+        Assert.InRange(slow, 9.6, 10.4);
+
+        var desktop = Run("wait 9\ndrag 560 340 720 340\nwait 4\n" + SkipHowTo.Replace("tap", "click") + "click 640 400 right\nwait 0.2\nshow\n", "--seed 1 --desktop");
+        Assert.Contains("[sound] slow_motion_on", desktop);
+        Assert.Contains(LastShow(desktop), l => l.StartsWith("TimeSlowFX(Clone) 640,400"));
+    }
 }
