@@ -2,7 +2,7 @@
 // fields set as the inspector would, plain quads for art, colliders and the layers the scripts test.
 using UnityEngine;
 
-static class Scenes
+public static class Scenes
 {
     const int SLICER = 8, JEWELS = 9, EXTRAS = 10, EFFECTS = 14;
     static GameObject sparkle, explodeMono, explodeBi, explodeLife, missUp, missDown, flash, sliceFX, textEarned,

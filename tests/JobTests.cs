@@ -37,6 +37,14 @@ public class JobTests
     }
 
     [Fact]
+    public void OnDesktopAMouseDragAcrossTheMenuJewelStartsAGame()
+    {
+        var game = LastShow(Run("wait 9\ndrag 560 340 720 340\nwait 4\nshow\n", "--seed 1 --desktop"));
+        Assert.Contains("TextScore 32,760 \"$ 0\"", game);
+        Assert.Contains(game, l => l.StartsWith("HowToCard1 "));
+    }
+
+    [Fact]
     public void HowToPlayCardsShowOnceThenTheMenuButtonTurnsThemBackOn()
     {
         var script = StartGame + "show\n";
