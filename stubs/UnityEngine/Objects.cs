@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed, dying;
-        public string name;
+        public virtual string name { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -68,6 +68,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public Renderer renderer => GetComponent<Renderer>();
         public Collider collider => GetComponent<Collider>();
