@@ -64,7 +64,7 @@ static class Program
         switch (w[0])
         {
             case "wait":
-                for (int n = (int)Math.Round(F(w, 1) / FRAME); n > 0 && !Engine.quitRequested; n--) Step();
+                for (int n = (int)Math.Round(F(w, 1) / FRAME); n > 0; n--) Step();
                 return true;
             case "touch": Touch(Finger(w, 3), F(w, 1), F(w, 2), TouchPhase.Began); return true;
             case "move": Touch(Finger(w, 3), F(w, 1), F(w, 2), TouchPhase.Moved); return true;
@@ -112,6 +112,7 @@ static class Program
 
     static void Step()
     {
+        if (Engine.quitRequested) return;
         Input.touches = touches.Values.ToArray();
         Engine.Frame(FRAME);
         frames++;
