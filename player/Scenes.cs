@@ -169,7 +169,8 @@ public static class Scenes
     {
         var camera = Obj("MainCamera", null, 0, 0, -1);
         camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        // Orthographic, a stage unit high at the stage's depth one unit ahead.
+        camera.AddComponent<Camera>().orthographicSize = 0.3f;
 
         var loopObject = Obj("LoopHandler", null, 0, 0);
         var loop = loopObject.AddComponent<LoopHandler>();

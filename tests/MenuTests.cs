@@ -155,12 +155,12 @@ public class MenuTests
     }
 
     [Theory]
-    [InlineData(960, 640)]
-    [InlineData(1024, 768)]
-    [InlineData(1280, 768)]
-    [InlineData(1280, 720)]
-    [InlineData(1280, 800)]
-    public void ScreenRatiosLayOutTheMenuAndTheStage(int width, int height)
+    [InlineData(960, 640, new[] { -0.36, -0.20, -0.04, 0.12, 0.28 })]
+    [InlineData(1024, 768, new[] { -0.33, -0.17, -0.01, 0.09, 0.25 })]
+    [InlineData(1280, 768, new[] { -0.38, -0.20, -0.02, 0.16, 0.34 })]
+    [InlineData(1280, 720, new[] { -0.38, -0.20, -0.02, 0.16, 0.34 })]
+    [InlineData(1280, 800, new[] { -0.38, -0.20, -0.02, 0.16, 0.34 })]
+    public void ScreenRatiosLayOutTheMenuAndTheStage(int width, int height, double[] slots)
     {
         var output = Run(Menu + "show\nswipe " + (width / 2 - 80) + " 340 " + (width / 2 + 80) + " 340\nwait 4\n" + SkipHowTo.Replace("1207", (width - 73).ToString()) + "wait 1\nshow\n", $"--seed 1 --screen {width}x{height}");
         var menu = Shows(output)[0].Split('\n').Select(Sprite.Parse).Where(s => s != null).ToList();
@@ -170,6 +170,7 @@ public class MenuTests
         Assert.All(row.Zip(row.Skip(1)), p => Assert.True(p.Second.X - p.First.X > 0.07 / 0.6 * height));
         var stage = Shows(output)[1].Split('\n').Select(Sprite.Parse).Where(s => s != null && s.Thrown).ToList();
         Assert.NotEmpty(stage);
-        Assert.All(stage, s => Assert.InRange(s.X, 0.07 / 0.6 * height, width - 0.07 / 0.6 * height));
+        var columns = slots.Select(x => (int)System.Math.Round((x / (0.3 * width / height) + 1) / 2 * width)).ToArray();
+        Assert.All(stage, s => Assert.Contains(columns, c => System.Math.Abs(c - s.X) <= 1));
     }
 }

@@ -23,14 +23,15 @@ public static class IABAndroid
 public class IABAndroidManager : MonoBehaviour
 {
     public static event Action<bool> billingSupportedEvent;
-    public static event Action<string> purchaseSucceededEvent, purchaseFailedEvent, purchaseCancelledEvent, purchaseRefundedEvent;
+    public static event Action<string> purchaseSucceededEvent, purchaseFailedEvent;
+#pragma warning disable CS0067 // no purchase can be made here, so none is cancelled or refunded
+    public static event Action<string> purchaseCancelledEvent, purchaseRefundedEvent;
+#pragma warning restore CS0067
     public static event Action transactionsRestoredEvent;
     public void billingSupported(string supported) => billingSupportedEvent?.Invoke(supported == "true");
     public void purchaseFailed(string productId) => purchaseFailedEvent?.Invoke(productId);
     public void transactionsRestored(string empty) => transactionsRestoredEvent?.Invoke();
 
-    // Nothing here raises these: only a test's own call does.
+    // Nothing here calls this: only a test's own call does.
     public void purchaseSucceeded(string productId) => purchaseSucceededEvent?.Invoke(productId);
-    public void purchaseCancelled(string productId) => purchaseCancelledEvent?.Invoke(productId);
-    public void purchaseRefunded(string productId) => purchaseRefundedEvent?.Invoke(productId);
 }
