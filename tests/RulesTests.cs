@@ -156,11 +156,13 @@ public class RulesTests
     }
 
     [Fact]
-    public void ABlastScoresAJewelOnceAndItFadesOut()
+    public void ABlastScoresAJewelOnceAndItFadesOutThenFreesItsSlot()
     {
         Find<ScoreHandler>("Stage").Init();
         StageHandler.playerState = StageHandler.LIVE;
         var jewel = Spawn<JewelHandler>(Generator.jewelTypeB);
+        jewel.tag = StageHandler.SLOT_E;
+        ElementsGenerator.isPosSlotEFree = false;
         jewel.OnBecameVisible();
         Frames(jewel.Update, 1, 0.01f);
         var slicer = new GameObject("Finger") { layer = StageHandler.SLICER_FINGER }.AddComponent<SphereCollider>();
@@ -172,9 +174,11 @@ public class RulesTests
         Assert.Equal((1, 1f), (ScoreHandler.jewelsCount, ScoreHandler.currentScore));
         Frames(jewel.Update, 8);
         Assert.InRange(jewel.renderer.material.color.a, 0.4f, 0.6f);
+        Assert.False(ElementsGenerator.isPosSlotEFree);
         Frames(jewel.Update, 8);
         Engine.Frame(0);
         Assert.True(jewel == null);
+        Assert.True(ElementsGenerator.isPosSlotEFree);
     }
 
     [Fact]
