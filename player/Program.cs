@@ -155,7 +155,7 @@ static class Program
         foreach (var o in Engine.LiveObjects)
         {
             var r = o.GetComponent<Renderer>();
-            if (r == null || !r.enabled || !Engine.InView(r)) continue;
+            if (r == null || !r.enabled || !Engine.InView(r, camera)) continue;
             var p = camera.WorldToScreenPoint(o.transform.position);
             var line = $"{o.name} {Math.Round(p.x)},{Math.Round(p.y)}";
             if (r.material.color.a < 1) line += $" alpha {r.material.color.a:0.00}";

@@ -27,10 +27,12 @@ public class GameTests
         using var s = new Session();
         s.Send(StartGame + SkipHowTo);
         s.Play(3);
+        bool TwoColour(System.Collections.Generic.List<Sprite> screen, Sprite x) =>
+            x.Thrown && x.Alpha == 1 && x.Y > 40 && x.Y < 760 && screen.Any(p => p.Name == "JewelPartition(Clone)" && p.X == x.X);
         for (int direction = 0; ; )
         {
-            var screen = s.Play(20, sc => sc.Any(x => x.Thrown && x.Alpha == 1 && x.Y > 40 && x.Y < 760 && sc.Any(p => p.Name == "JewelPartition(Clone)" && p.X == x.X)));
-            var jewel = screen.First(x => x.Thrown && x.Alpha == 1 && x.Y > 40 && x.Y < 760 && screen.Any(p => p.Name == "JewelPartition(Clone)" && p.X == x.X));
+            var screen = s.Play(20, sc => sc.Any(x => TwoColour(sc, x)));
+            var jewel = screen.First(x => TwoColour(screen, x));
             int before = Score(s.Log.ToString());
             var (dx, dy) = Session.Directions[direction];
             var cut = s.Cut(jewel.X, jewel.Y, dx, dy, dy == 1 ? 150 : 100);
