@@ -63,7 +63,7 @@ public class GameTests
         for (int i = 0; i < 30; i++) script += "wait 0.25\nshow\n";
         var output = Run(script);
         Assert.Equal(3, Regex.Matches(output, @"\[sound\] missed_jewel").Count);
-        var lives = output.Split("== ").Skip(1).Select(show => new[] { "Life1 ", "Life2 ", "Life3 " }.Count(show.Contains)).ToList();
+        var lives = Shows(output).Select(show => new[] { "Life1 ", "Life2 ", "Life3 " }.Count(show.Contains)).ToList();
         Assert.Equal(new[] { 3, 2, 1, 0 }, lives.Distinct());
         var over = LastShow(output);
         foreach (var line in new[] { "Game Over", "Level - 1", "$$$ Earned = $0", "Jewels smashed = 0", "Max combo count = 0", "Best multiplier = x0" })

@@ -50,7 +50,7 @@ public class JobTests
         var script = StartGame + "show\n";
         for (int i = 0; i < 9; i++) script += "tap 1207 60\nwait 0.5\nshow\n";
         var output = Run(script, prefs: Path.Combine(Directory.CreateTempSubdirectory("prefs").FullName, "prefs.txt"));
-        var shows = output.Split("== ").Skip(1).ToArray();
+        var shows = Shows(output);
         for (int i = 0; i < 9; i++)
         {
             Assert.Contains($"HowToCard{i + 1} ", shows[shows.Length - 10 + i]);
@@ -63,7 +63,7 @@ public class JobTests
         Run(script, prefs: prefs);
         Assert.Contains("howToOn=0", File.ReadAllLines(prefs));
         var again = Run(Menu + "show\ntap 1080 67\nwait 0.2\nshow\nswipe 560 340 720 340\nwait 4\nshow\n", prefs: prefs);
-        var shown = again.Split("== ").Skip(1).ToArray();
+        var shown = Shows(again);
         Assert.Contains("HowToOff", shown[0]);
         Assert.DoesNotContain("HowToOff", shown[1]);
         Assert.Contains("HowToCard1 ", shown[2]);
@@ -79,7 +79,7 @@ public class JobTests
         double Reached(int level) => double.Parse(Regex.Match(log, @"== (\S+) s ==(?:(?!== ).)*TextLevelCounter 99,693 """ + level + "\"", RegexOptions.Singleline).Groups[1].Value);
         Assert.InRange(Reached(3) - Reached(2), 9.8, 10.3);
         int[] slots = { 133, 373, 613, 853, 1093 };
-        foreach (var show in log.Split("== ").Skip(1))
+        foreach (var show in Shows(log))
         {
             var thrown = show.Split('\n').Select(Sprite.Parse).Where(x => x != null && x.Thrown && x.Alpha == 1).ToList();
             Assert.All(thrown, x => Assert.Contains(x.X, slots));

@@ -7,9 +7,7 @@ using static PlayerRun;
 // The jobs of the menus: pause, game over, sharing, credits, settings, the store, ads and leaving.
 public class MenuTests
 {
-    const string GameOver = StartGame + SkipHowTo + "wait 12\n";
-
-    static string[] Shows(string output) => output.Split("== ").Skip(1).ToArray();
+    static readonly string GameOver = StartGame + SkipHowTo + "wait 12\n";
 
     static (int x, int y) Jewel(string show) => show.Split('\n').Select(Sprite.Parse).Where(s => s != null && s.Thrown).Select(s => (s.X, s.Y)).First();
 

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 // Runs the player on a script in a process of its own, so every run starts from fresh static state.
@@ -11,7 +10,8 @@ static class PlayerRun
     public const string Menu = "wait 9\n";
     // Slices the menu's jewel; the game starts after the fade.
     public const string StartGame = Menu + "swipe 560 340 720 340\nwait 4\n";
-    public const string SkipHowTo = "tap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\ntap 1207 60\nwait 0.5\n";
+    // Resumes past each of the nine how-to cards.
+    public static readonly string SkipHowTo = string.Concat(Enumerable.Repeat("tap 1207 60\nwait 0.5\n", 9));
 
     public static string Run(string script, string options = "--seed 1", string prefs = null)
     {
@@ -30,13 +30,9 @@ static class PlayerRun
         return output;
     }
 
+    // What each "show" printed, in order.
+    public static string[] Shows(string output) => output.Split("== ").Skip(1).ToArray();
+
     // The screen lines of the last "show".
     public static string[] LastShow(string output) => output.Substring(output.LastIndexOf("== ")).Split('\n').Skip(1).ToArray();
-
-    public static (int x, int y) Position(string output, string name)
-    {
-        var m = Regex.Match(output.Substring(output.LastIndexOf("== ")), Regex.Escape(name) + @" (-?\d+),(-?\d+)");
-        Assert.True(m.Success, name + " is not on screen");
-        return (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value));
-    }
 }

@@ -94,7 +94,6 @@ namespace UnityEngine
     {
         public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
         public static float Min(float a, float b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
         public static float Abs(float a) => MathF.Abs(a);
         public static float Sqrt(float a) => MathF.Sqrt(a);
         public static float Pow(float a, float p) => MathF.Pow(a, p);

@@ -362,7 +362,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 5;
         public float nearClipPlane = 0.3f;
-        public bool orthographic = true;
         public float aspect => Screen.width / (float)Screen.height;
         public static Camera main => Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
