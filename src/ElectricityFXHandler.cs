@@ -88,8 +88,10 @@ public class ElectricityFXHandler : MonoBehaviour
 				state = ZOMBIE;
 
 				var  posX = 1f;
-				// Fixes the offset at 1 for the fade-out instead of a random one.
+				// Fixes the offset at 1 for the fade-out instead of a random one, so this frame's
+				// flicker is skipped.
 				Vector2 vectorTemp33 = objectRenderer.material.mainTextureOffset; vectorTemp33.x = posX; objectRenderer.material.mainTextureOffset = vectorTemp33;
+				return;
 			}
 
 			animateTimer += dt;

@@ -48,12 +48,12 @@ public class HowToPlayManager : MonoBehaviour
     public virtual void LoadInGameAssets()
     {
         int index = 0;
-        // Textures are loaded only when at least one card is still at 0; otherwise nothing more
-        // needs showing.
+        // Textures are loaded only when at least one card is still unseen (0 or 1); otherwise
+        // nothing more needs showing.
         bool hasUnseenHowTo = false;
         index = 0;
         for (; index < LoopHandler.howToTextsNeededList.Length; index++)
-            if (LoopHandler.howToTextsNeededList[index] == 0)
+            if (LoopHandler.howToTextsNeededList[index] != 2)
             {
                 hasUnseenHowTo = true;
                 break;

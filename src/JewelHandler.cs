@@ -2197,6 +2197,9 @@ public class JewelHandler : MonoBehaviour
 		if(state == DEAD)
 			return;
 		
+		//Dead state, as in OnTriggerEnter, so the jewel scores and frees its slot once
+		state = DEAD;
+		
 		//Set the solt pos as free
 		if(CompareTag(StageHandler.SLOT_A))
 			ElementsGenerator.isPosSlotAFree = true;

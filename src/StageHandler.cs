@@ -586,6 +586,7 @@ using System;
             {
                  tempHue=playerTimeCharge*8.8f;
                  timeBarChargeTransform.localScale=new Vector3(timeBarChargeTransform.localScale.x,tempHue,timeBarChargeTransform.localScale.z);
+                 playerLastTimeCharge=playerTimeCharge;
             }
 
             // Once dead, the level timer and board scroll stop, but the life icons and charge bar

@@ -46,8 +46,8 @@ public class UITransitionHandler : MonoBehaviour
         enabled = true;
         transitionState = IN_TRANSITION;
         currentAction = action;
-        // The collider stays off while the panel moves. Only MOVE_LEFT_UI turns it back on when it
-        // finishes.
+        // The collider stays off while the panel moves. Only MOVE_LEFT_UI and ZOOM_IN_UI turn it
+        // back on when they finish.
         if (collider != null) collider.enabled = false;
     }
 
@@ -150,6 +150,24 @@ public class UITransitionHandler : MonoBehaviour
                         currentAction = NONE;
                         acceleration = 0.5F;
                         objectTransform.localScale = new Vector3(0, 0, 0);
+                    }
+                }
+            }
+            else if (currentAction == ZOOM_IN_UI)
+            {
+                if (objectTransform.localScale.x < defaultScale.x)
+                {
+                    acceleration += ((delta * delta) * 6) + (delta * 8);
+                    // Grows back to the scale saved at Start, the reverse of ZOOM_OUT_UI.
+                    objectTransform.localScale += new Vector3(delta * acceleration, delta * acceleration, delta * acceleration);
+                    if (objectTransform.localScale.x >= defaultScale.x)
+                    {
+                        enabled = false;
+                        transitionState = NONE;
+                        currentAction = NONE;
+                        acceleration = 0.5F;
+                        objectTransform.localScale = defaultScale;
+                        if (collider != null) collider.enabled = true;
                     }
                 }
             }

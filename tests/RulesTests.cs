@@ -228,6 +228,9 @@ public class RulesTests
         Assert.Equal(0.0375f, StageHandler.playerTimeCharge, 4);
         Frames(stage.Update, 3);
         Assert.Equal((0.01f, false), (StageHandler.playerTimeCharge, StageHandler.playerTimeSlowEnable));
+        StageHandler.playerTimeCharge = 1f;
+        Frames(stage.Update, 1);
+        Assert.Equal(8.8f, stage.timeBarChargeTransform.localScale.y, 3);
 
         StageHandler.playerLifePoints = 0;
         Frames(stage.Update, 1);
