@@ -314,8 +314,4 @@ public class FingerHandler : MonoBehaviour
 		// Subtracting keeps any leftover time, so sampling stays near the 0.016 second rate.
 		if (lastFramePosTimer >= LAST_FRAME_POS_TTL) lastFramePosTimer -= LAST_FRAME_POS_TTL;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

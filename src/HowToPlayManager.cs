@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -112,7 +111,7 @@ public class HowToPlayManager : MonoBehaviour
         if (currentHowToID != -1 && LoopHandler.howToTextsNeededList[currentHowToID] == 1)
         {
             LoopHandler.howToTextsNeededList[currentHowToID] = 2;
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("howTo", currentHowToID), "-show"), LoopHandler.howToTextsNeededList[currentHowToID]);
+            PlayerPrefs.SetInt("howTo" + currentHowToID + "-show", LoopHandler.howToTextsNeededList[currentHowToID]);
             howToTransformList[currentHowToID].gameObject.SetActiveRecursively(false);
             currentHowToID = -1;
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System;
-using Boo.Lang.Runtime;
 
 using UnityEngine;
 using System.Collections;

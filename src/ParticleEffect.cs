@@ -16,8 +16,4 @@ public class ParticleEffect : MonoBehaviour
 		if (!particleSystem.IsAlive())
 			Destroy(gameObject);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -315,8 +315,4 @@ public class ScoreHandler : MonoBehaviour
 		
 		textComboState = FADE;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

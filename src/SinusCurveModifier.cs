@@ -86,8 +86,4 @@ public class SinusCurveModifier : MonoBehaviour
 		
 		mesh.vertices = currentVertices;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

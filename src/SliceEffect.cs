@@ -129,8 +129,4 @@ public class SliceEffect : MonoBehaviour
 			state = FADE_OUT;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

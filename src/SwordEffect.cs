@@ -72,8 +72,4 @@ public class SwordEffect : MonoBehaviour
             this.objectRenderer.enabled = true;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
