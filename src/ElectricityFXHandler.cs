@@ -55,8 +55,7 @@ public class ElectricityFXHandler : MonoBehaviour
 		objectRenderer = this.renderer;
 		objectColor = objectRenderer.material.GetColor("_TintColor");
 
-		var  posX = 0f;
-		Vector3 vectorTemp32 = objectTransform.position; vectorTemp32.x = posX; objectTransform.position = vectorTemp32;
+		Vector3 position = objectTransform.position; position.x = 0f; objectTransform.position = position;
 		objectMesh.uv = SpriteInfo.SPRITE_X2_FRAME_01;
 		// Applied only by the first SetColor in Update, so the object may show at the material
 		// tint for one frame.
@@ -87,10 +86,9 @@ public class ElectricityFXHandler : MonoBehaviour
 			if (fxTimer >= FX_TIMER_TTL){
 				state = ZOMBIE;
 
-				var  posX = 1f;
 				// Fixes the offset at 1 for the fade-out instead of a random one, so this frame's
 				// flicker is skipped.
-				Vector2 vectorTemp33 = objectRenderer.material.mainTextureOffset; vectorTemp33.x = posX; objectRenderer.material.mainTextureOffset = vectorTemp33;
+				Vector2 offset = objectRenderer.material.mainTextureOffset; offset.x = 1f; objectRenderer.material.mainTextureOffset = offset;
 				return;
 			}
 
@@ -109,8 +107,7 @@ public class ElectricityFXHandler : MonoBehaviour
 			}
 			else
 			{
-				var  posX = Random.Range(0f, 1f);
-				Vector2 vectorTemp34 = objectRenderer.material.mainTextureOffset; vectorTemp34.x = posX; objectRenderer.material.mainTextureOffset = vectorTemp34;
+				Vector2 offset = objectRenderer.material.mainTextureOffset; offset.x = Random.Range(0f, 1f); objectRenderer.material.mainTextureOffset = offset;
 			}
 		}
 		else if (state == ZOMBIE)

@@ -127,14 +127,6 @@ public class ExtraElementHandler : MonoBehaviour
         // Clamping to 1/16 s keeps a long frame hitch from making the item jump far in one step.
         if (!(deltaTime <= 0.0625f))
             deltaTime = 0.0625f;
-        float fallY;
-        Vector3 fallPosition;
-        float riseY;
-        Vector3 risePosition;
-        float dropY;
-        Vector3 dropPosition;
-        float liftY;
-        Vector3 liftPosition;
         if (moveType == MOVE_UP)
         {
             if (throwState == GO_DW)
@@ -142,12 +134,10 @@ public class ExtraElementHandler : MonoBehaviour
                 // With ACC_MIN at zero this adds plain deltaTime, so falling speed grows linearly:
                 // after 1 s acceleration is 1 and the item moves 0.75 units per second.
                 acceleration += ACC_MIN * deltaTime * deltaTime + deltaTime;
-                fallY = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
-                fallPosition = objectTransform.position;
-                float assignedY;
-                fallPosition.y = assignedY = fallY;
-                Vector3 assignedPosition;
-                objectTransform.position = assignedPosition = fallPosition;
+                float fallY = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
+                Vector3 fallPosition = objectTransform.position;
+                fallPosition.y = fallY;
+                objectTransform.position = fallPosition;
             }
             else if (throwState == GO_UP)
             {
@@ -157,12 +147,10 @@ public class ExtraElementHandler : MonoBehaviour
                     acceleration -= deltaTime / 1.35f;
                 else
                     acceleration -= accelerationFactor * deltaTime * deltaTime + deltaTime;
-                riseY = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
-                risePosition = objectTransform.position;
-                float assignedY;
-                risePosition.y = assignedY = riseY;
-                Vector3 assignedPosition;
-                objectTransform.position = assignedPosition = risePosition;
+                float riseY = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
+                Vector3 risePosition = objectTransform.position;
+                risePosition.y = riseY;
+                objectTransform.position = risePosition;
                 // At the peak the item switches to falling, restarting from zero speed so the
                 // descent begins smoothly.
                 if (!(acceleration > 0))
@@ -178,12 +166,10 @@ public class ExtraElementHandler : MonoBehaviour
                 acceleration += ACC_MIN * deltaTime * deltaTime + deltaTime;
                 // Mirrored motion for items above the origin: "falling" moves up and "rising"
                 // moves down.
-                dropY = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
-                dropPosition = objectTransform.position;
-                float assignedY;
-                dropPosition.y = assignedY = dropY;
-                Vector3 assignedPosition;
-                objectTransform.position = assignedPosition = dropPosition;
+                float dropY = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
+                Vector3 dropPosition = objectTransform.position;
+                dropPosition.y = dropY;
+                objectTransform.position = dropPosition;
             }
             else if (throwState == GO_UP)
             {
@@ -191,12 +177,10 @@ public class ExtraElementHandler : MonoBehaviour
                     acceleration -= deltaTime / 1.35f;
                 else
                     acceleration -= accelerationFactor * deltaTime * deltaTime + deltaTime;
-                liftY = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
-                liftPosition = objectTransform.position;
-                float assignedY;
-                liftPosition.y = assignedY = liftY;
-                Vector3 assignedPosition;
-                objectTransform.position = assignedPosition = liftPosition;
+                float liftY = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
+                Vector3 liftPosition = objectTransform.position;
+                liftPosition.y = liftY;
+                objectTransform.position = liftPosition;
                 if (!(acceleration > 0))
                 {
                     throwState = GO_DW;
@@ -272,16 +256,7 @@ public class ExtraElementHandler : MonoBehaviour
             ElementsGenerator.isPosSlotDFree = true;
         else if (CompareTag(StageHandler.SLOT_E))
             ElementsGenerator.isPosSlotEFree = true;
-        int elementType = type;
-        Transform bonusText;
-        Transform malusText;
-        Transform bombFX;
-        Transform electricityFX;
-        float bonusZ;
-        Vector3 bonusPosition;
-        float malusZ;
-        Vector3 malusPosition;
-        if (elementType == HOURGLASS_BONUS)
+        if (type == HOURGLASS_BONUS)
         {
             ScoreHandler.ComputeScore(50, false, objectTransform.position);
             StageHandler.playerTimeCharge += TIME_BONUS;
@@ -289,46 +264,40 @@ public class ExtraElementHandler : MonoBehaviour
             // 1.
             if (!(StageHandler.playerTimeCharge <= 1f))
                 StageHandler.playerTimeCharge = 1f;
-            bonusText = (Transform)UnityEngine.Object.Instantiate(textTimeBonus10Prefab, objectTransform.position, textTimeBonus10Prefab.rotation);
+            Transform bonusText = (Transform)UnityEngine.Object.Instantiate(textTimeBonus10Prefab, objectTransform.position, textTimeBonus10Prefab.rotation);
             // The floating text is pushed to the stage depth so it is drawn in the stage plane,
             // not at the item's depth.
-            bonusZ = StageHandler.STAGE_Z_POS;
-            bonusPosition = bonusText.position;
-            float assignedZ;
-            bonusPosition.z = assignedZ = bonusZ;
-            Vector3 assignedPosition;
-            bonusText.position = assignedPosition = bonusPosition;
+            Vector3 bonusPosition = bonusText.position;
+            bonusPosition.z = StageHandler.STAGE_Z_POS;
+            bonusText.position = bonusPosition;
             bonusText.parent = objectTransform.parent;
             AudioManager.PlaySoundFX(AudioManager.BONUS_HOURGLASS_PLUS);
         }
-        else if (elementType == HOURGLASS_MALUS)
+        else if (type == HOURGLASS_MALUS)
         {
             StageHandler.playerTimeCharge += TIME_MALUS;
             // The malus never drops the charge below 0.01, so for example 0.3 minus 0.5 leaves
             // 0.01 rather than a negative value.
             if (!(StageHandler.playerTimeCharge >= 0.01f))
                 StageHandler.playerTimeCharge = 0.01f;
-            malusText = (Transform)UnityEngine.Object.Instantiate(textTimeMalus50Prefab, objectTransform.position, textTimeMalus50Prefab.rotation);
-            malusZ = StageHandler.STAGE_Z_POS;
-            malusPosition = malusText.position;
-            float assignedZ;
-            malusPosition.z = assignedZ = malusZ;
-            Vector3 assignedPosition;
-            malusText.position = assignedPosition = malusPosition;
+            Transform malusText = (Transform)UnityEngine.Object.Instantiate(textTimeMalus50Prefab, objectTransform.position, textTimeMalus50Prefab.rotation);
+            Vector3 malusPosition = malusText.position;
+            malusPosition.z = StageHandler.STAGE_Z_POS;
+            malusText.position = malusPosition;
             malusText.parent = objectTransform.parent;
             AudioManager.PlaySoundFX(AudioManager.BONUS_HOURGLASS_MINUS);
         }
-        else if (elementType == BOMB)
+        else if (type == BOMB)
         {
             ScoreHandler.ComputeScore(100, false, objectTransform.position);
-            bombFX = (Transform)UnityEngine.Object.Instantiate(bombFXPrefab, objectTransform.position, bombFXPrefab.rotation);
+            Transform bombFX = (Transform)UnityEngine.Object.Instantiate(bombFXPrefab, objectTransform.position, bombFXPrefab.rotation);
             bombFX.parent = objectTransform.parent;
             AudioManager.PlaySoundFX(AudioManager.BOMB_EXPLODE);
         }
-        else if (elementType == ELECTRICITY)
+        else if (type == ELECTRICITY)
         {
             ScoreHandler.ComputeScore(100, false, objectTransform.position);
-            electricityFX = (Transform)UnityEngine.Object.Instantiate(electricityFXPrefab, objectTransform.position, electricityFXPrefab.rotation);
+            Transform electricityFX = (Transform)UnityEngine.Object.Instantiate(electricityFXPrefab, objectTransform.position, electricityFXPrefab.rotation);
             electricityFX.parent = objectTransform.parent;
             AudioManager.PlaySoundFX(AudioManager.ELECTRIC_SHOCK);
         }

@@ -32,10 +32,8 @@ public class JewelFlashEffect : MonoBehaviour
             deltaTime = 0.0625f;
         float newAlpha = objectRenderer.material.color.a - deltaTime * 5;
         Color color = objectRenderer.material.color;
-        float assignedAlpha;
-        color.a = assignedAlpha = newAlpha;
-        Color assignedColor;
-        objectRenderer.material.color = assignedColor = color;
+        color.a = newAlpha;
+        objectRenderer.material.color = color;
         if (!(objectRenderer.material.color.a > 0))
             UnityEngine.Object.Destroy(gameObject);
     }

@@ -1580,11 +1580,11 @@ public class JewelHandler : MonoBehaviour
 			// The partition is parented to the jewel's parent, not the jewel, so it does not
 			// inherit the jewel's scale. Update copies the jewel's position to it every frame.
 			jewelPartitionTransform = (Instantiate(jewelPartitionPrefab, objectTransform.position, jewelPartitionPrefab.rotation) as Transform);
-			Vector3 tempPos1 = jewelPartitionTransform.position;
+			Vector3 tempPos = jewelPartitionTransform.position;
 			// Every spawned effect and partition is pushed to the stage Z plane, so they share one
 			// depth with the jewels' hit area.
-			tempPos1.z = StageHandler.STAGE_Z_POS;
-			jewelPartitionTransform.position = tempPos1;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			jewelPartitionTransform.position = tempPos;
 			jewelPartitionTransform.parent = objectTransform.parent;
 			
 			//SET COLLIDER SIZE
@@ -1595,75 +1595,75 @@ public class JewelHandler : MonoBehaviour
 				// ratios handled separately.
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale1 = jewelPartitionTransform.localScale;
-					tempScale1.y = 4.3f;
-					jewelPartitionTransform.localScale = tempScale1;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale2 = jewelPartitionTransform.localScale;
-					tempScale2.y = 3.8f;
-					jewelPartitionTransform.localScale = tempScale2;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.8f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale3 = jewelPartitionTransform.localScale;
-					tempScale3.y = 4.5f;
-					jewelPartitionTransform.localScale = tempScale3;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale4 = jewelPartitionTransform.localScale;
-					tempScale4.y = 4.3f;
-					jewelPartitionTransform.localScale = tempScale4;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale5 = jewelPartitionTransform.localScale;
-					tempScale5.y = 4.2f;
-					jewelPartitionTransform.localScale = tempScale5;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.2f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 			else
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale6 = jewelPartitionTransform.localScale;
-					tempScale6.y = 5.0f;
-					jewelPartitionTransform.localScale = tempScale6;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale7 = jewelPartitionTransform.localScale;
-					tempScale7.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale7;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale8 = jewelPartitionTransform.localScale;
-					tempScale8.y = 5.0f;
-					jewelPartitionTransform.localScale = tempScale8;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale9 = jewelPartitionTransform.localScale;
-					tempScale9.y = 5.0f;
-					jewelPartitionTransform.localScale = tempScale9;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale10 = jewelPartitionTransform.localScale;
-					tempScale10.y = 5.0f;
-					jewelPartitionTransform.localScale = tempScale10;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 		}
 		else if(orientation == HORIZONTAL)//Define the jewel partition for horizontal jewels
 		{
 			jewelPartitionTransform = (Instantiate(jewelPartitionPrefab, objectTransform.position, jewelPartitionPrefab.rotation) as Transform);
-			Vector3 tempPos2 = jewelPartitionTransform.position;
-			tempPos2.z = StageHandler.STAGE_Z_POS;
-			jewelPartitionTransform.position = tempPos2;
+			Vector3 tempPos = jewelPartitionTransform.position;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			jewelPartitionTransform.position = tempPos;
 			jewelPartitionTransform.parent = objectTransform.parent;
 			// Turning it 90° lays the strip along a horizontal cut. The diagonal cases below use
 			// -45° and 45°.
@@ -1674,75 +1674,75 @@ public class JewelHandler : MonoBehaviour
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale11 = jewelPartitionTransform.localScale;
-					tempScale11.y = 2.4f;
-					jewelPartitionTransform.localScale = tempScale11;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.4f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale12 = jewelPartitionTransform.localScale;
-					tempScale12.y = 2.4f;
-					jewelPartitionTransform.localScale = tempScale12;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.4f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale13 = jewelPartitionTransform.localScale;
-					tempScale13.y = 1.55f;
-					jewelPartitionTransform.localScale = tempScale13;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 1.55f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale14 = jewelPartitionTransform.localScale;
-					tempScale14.y = 4.3f;
-					jewelPartitionTransform.localScale = tempScale14;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale15 = jewelPartitionTransform.localScale;
-					tempScale15.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale15;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 			else
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale16 = jewelPartitionTransform.localScale;
-					tempScale16.y = 2.7f;
-					jewelPartitionTransform.localScale = tempScale16;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.7f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale17 = jewelPartitionTransform.localScale;
-					tempScale17.y = 2.6f;
-					jewelPartitionTransform.localScale = tempScale17;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.6f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale18 = jewelPartitionTransform.localScale;
-					tempScale18.y = 1.8f;
-					jewelPartitionTransform.localScale = tempScale18;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 1.8f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale19 = jewelPartitionTransform.localScale;
-					tempScale19.y = 4.5f;
-					jewelPartitionTransform.localScale = tempScale19;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale20 = jewelPartitionTransform.localScale;
-					tempScale20.y = 4.5f;
-					jewelPartitionTransform.localScale = tempScale20;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 		}
 		else if(orientation == DIAGONAL_1)//Define the jewel partition for -45 graus jewels
 		{
 			jewelPartitionTransform = (Instantiate(jewelPartitionPrefab, objectTransform.position, jewelPartitionPrefab.rotation) as Transform);
-			Vector3 tempPos3 = jewelPartitionTransform.position;
-			tempPos3.z = StageHandler.STAGE_Z_POS;
-			jewelPartitionTransform.position = tempPos3;
+			Vector3 tempPos = jewelPartitionTransform.position;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			jewelPartitionTransform.position = tempPos;
 			jewelPartitionTransform.parent = objectTransform.parent;
 			jewelPartitionTransform.Rotate(0.0f, 0.0f, -45.0f);
 			
@@ -1751,75 +1751,75 @@ public class JewelHandler : MonoBehaviour
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale21 = jewelPartitionTransform.localScale;
-					tempScale21.y = 3.3f;
-					jewelPartitionTransform.localScale = tempScale21;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale22 = jewelPartitionTransform.localScale;
-					tempScale22.y = 3.5f;
-					jewelPartitionTransform.localScale = tempScale22;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale23 = jewelPartitionTransform.localScale;
-					tempScale23.y = 2.0f;
-					jewelPartitionTransform.localScale = tempScale23;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale24 = jewelPartitionTransform.localScale;
-					tempScale24.y = 5.5f;
-					jewelPartitionTransform.localScale = tempScale24;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale25 = jewelPartitionTransform.localScale;
-					tempScale25.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale25;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 			else
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale26 = jewelPartitionTransform.localScale;
-					tempScale26.y = 3.5f;
-					jewelPartitionTransform.localScale = tempScale26;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale27 = jewelPartitionTransform.localScale;
-					tempScale27.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale27;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale28 = jewelPartitionTransform.localScale;
-					tempScale28.y = 2.3f;
-					jewelPartitionTransform.localScale = tempScale28;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale29 = jewelPartitionTransform.localScale;
-					tempScale29.y = 6.0f;
-					jewelPartitionTransform.localScale = tempScale29;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 6.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale30 = jewelPartitionTransform.localScale;
-					tempScale30.y = 4.5f;
-					jewelPartitionTransform.localScale = tempScale30;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 		}
 		else if(orientation == DIAGONAL_2)//Define the jewel partition for 45 graus jewels
 		{
 			jewelPartitionTransform = (Instantiate(jewelPartitionPrefab, objectTransform.position, jewelPartitionPrefab.rotation) as Transform);
-			Vector3 tempPos4 = jewelPartitionTransform.position;
-			tempPos4.z = StageHandler.STAGE_Z_POS;
-			jewelPartitionTransform.position = tempPos4;
+			Vector3 tempPos = jewelPartitionTransform.position;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			jewelPartitionTransform.position = tempPos;
 			jewelPartitionTransform.parent = objectTransform.parent;
 			jewelPartitionTransform.Rotate(0.0f, 0.0f, 45.0f);
 			
@@ -1828,66 +1828,66 @@ public class JewelHandler : MonoBehaviour
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale31 = jewelPartitionTransform.localScale;
-					tempScale31.y = 3.3f;
-					jewelPartitionTransform.localScale = tempScale31;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale32 = jewelPartitionTransform.localScale;
-					tempScale32.y = 3.5f;
-					jewelPartitionTransform.localScale = tempScale32;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale33 = jewelPartitionTransform.localScale;
-					tempScale33.y = 2.0f;
-					jewelPartitionTransform.localScale = tempScale33;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale34 = jewelPartitionTransform.localScale;
-					tempScale34.y = 5.5f;
-					jewelPartitionTransform.localScale = tempScale34;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 5.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale35 = jewelPartitionTransform.localScale;
-					tempScale35.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale35;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 			else
 			{
 				if(type == JEWEL_TYPE_A)
 				{
-					Vector3 tempScale36 = jewelPartitionTransform.localScale;
-					tempScale36.y = 3.5f;
-					jewelPartitionTransform.localScale = tempScale36;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 3.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_B)
 				{
-					Vector3 tempScale37 = jewelPartitionTransform.localScale;
-					tempScale37.y = 4.0f;
-					jewelPartitionTransform.localScale = tempScale37;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_C)
 				{
-					Vector3 tempScale38 = jewelPartitionTransform.localScale;
-					tempScale38.y = 2.3f;
-					jewelPartitionTransform.localScale = tempScale38;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 2.3f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_D)
 				{
-					Vector3 tempScale39 = jewelPartitionTransform.localScale;
-					tempScale39.y = 6.0f;
-					jewelPartitionTransform.localScale = tempScale39;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 6.0f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 				else if(type == JEWEL_TYPE_E)
 				{
-					Vector3 tempScale40 = jewelPartitionTransform.localScale;
-					tempScale40.y = 4.5f;
-					jewelPartitionTransform.localScale = tempScale40;
+					Vector3 tempScale = jewelPartitionTransform.localScale;
+					tempScale.y = 4.5f;
+					jewelPartitionTransform.localScale = tempScale;
 				}
 			}
 		}
@@ -1934,8 +1934,7 @@ public class JewelHandler : MonoBehaviour
 		{
 			// BORN lasts exactly one frame. The sparkle is parented to the jewel so it follows it,
 			// and the state moves straight to LIVE.
-			Transform tempEffect;
-			tempEffect = (Instantiate(sparkleEffectPrefab, objectTransform.position, sparkleEffectPrefab.rotation) as Transform);
+			Transform tempEffect = (Instantiate(sparkleEffectPrefab, objectTransform.position, sparkleEffectPrefab.rotation) as Transform);
 			Vector3 tempPos = tempEffect.position;
 			tempPos.z = StageHandler.STAGE_Z_POS;
 			tempEffect.position = tempPos;
@@ -1955,10 +1954,9 @@ public class JewelHandler : MonoBehaviour
 					// On the way back, speed grows by 2·dt² + dt per frame. At dt = 1/60 that is
 					// about 0.0172 per frame, so speed is about 1.03 after one second.
 					acceleration += ACC_MID * deltaTime * deltaTime + deltaTime;
-					float tempPosY1 = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
-					Vector3 tempPos1 = objectTransform.position;
-					tempPos1.y = tempPosY1;
-					objectTransform.position = tempPos1;
+					Vector3 tempPos = objectTransform.position;
+					tempPos.y = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
+					objectTransform.position = tempPos;
 				}
 				else if(throwState == GO_UP)
 				{
@@ -1969,10 +1967,9 @@ public class JewelHandler : MonoBehaviour
 						acceleration -= deltaTime / 1.35f;
 					else
 						acceleration -= accelerationFactor * deltaTime * deltaTime + deltaTime;
-					float tempPosY2 = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
-					Vector3 tempPos2 = objectTransform.position;
-					tempPos2.y = tempPosY2;
-					objectTransform.position = tempPos2;
+					Vector3 tempPos = objectTransform.position;
+					tempPos.y = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
+					objectTransform.position = tempPos;
 					// The sign check catches overshoot below zero. Clamping to 0 starts the fall
 					// from rest instead of carrying a negative speed into GO_DW.
 					if(acceleration <= 0)
@@ -1991,10 +1988,9 @@ public class JewelHandler : MonoBehaviour
 					acceleration += ACC_MID * deltaTime * deltaTime + deltaTime;
 					// Adds rather than subtracts, because a MOVE_DOWN jewel leaves through the top
 					// of the screen.
-					float tempPosY3 = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
-					Vector3 tempPos3 = objectTransform.position;
-					tempPos3.y = tempPosY3;
-					objectTransform.position = tempPos3;
+					Vector3 tempPos = objectTransform.position;
+					tempPos.y = objectTransform.position.y + deltaTime * FALL_FACTOR * acceleration;
+					objectTransform.position = tempPos;
 				}
 				else if(throwState == GO_UP)
 				{
@@ -2002,10 +1998,9 @@ public class JewelHandler : MonoBehaviour
 						acceleration -= deltaTime / 1.35f;
 					else
 						acceleration -= accelerationFactor * deltaTime * deltaTime + deltaTime;
-					float tempPosY4 = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
-					Vector3 tempPos4 = objectTransform.position;
-					tempPos4.y = tempPosY4;
-					objectTransform.position = tempPos4;
+					Vector3 tempPos = objectTransform.position;
+					tempPos.y = objectTransform.position.y - deltaTime * FALL_FACTOR * acceleration;
+					objectTransform.position = tempPos;
 					if(acceleration <= 0)
 					{
 						throwState = GO_DW;
@@ -2041,10 +2036,8 @@ public class JewelHandler : MonoBehaviour
 		{
 			// Fades alpha by deltaTime per second, so from a full alpha of 1 it takes about a
 			// second. Reading material creates a per-renderer copy, so other jewels are not faded.
-			float tempMaterialColorA = objectRenderer.material.color.a - deltaTime;
-			Color tempMaterialColor;
-			tempMaterialColor = objectRenderer.material.color;
-			tempMaterialColor.a = tempMaterialColorA;
+			Color tempMaterialColor = objectRenderer.material.color;
+			tempMaterialColor.a = objectRenderer.material.color.a - deltaTime;
 			objectRenderer.material.color = tempMaterialColor;
 			if(objectRenderer.material.color.a <= 0)
 			{
@@ -2125,21 +2118,18 @@ public class JewelHandler : MonoBehaviour
 				Transform tempEffect = (Instantiate(tempMissedEffect, objectTransform.position, tempMissedEffect.rotation) as Transform);
 				if(objectTransform.position.y >= 0)
 				{
-					float tempPosY5 = JewelMissedEffect.DEFAULT_Y_UP_POS;
 					tempPos = tempEffect.position;
-					tempPos.y = tempPosY5;
+					tempPos.y = JewelMissedEffect.DEFAULT_Y_UP_POS;
 					tempEffect.position = tempPos;
 				}
 				else
 				{
-					float tempPosY6 = JewelMissedEffect.DEFAULT_Y_DW_POS;
 					tempPos = tempEffect.position;
-					tempPos.y = tempPosY6;
+					tempPos.y = JewelMissedEffect.DEFAULT_Y_DW_POS;
 					tempEffect.position = tempPos;
 				}
-				float tempPosZ = StageHandler.STAGE_Z_POS;
 				tempPos = tempEffect.position;
-				tempPos.z = tempPosZ;
+				tempPos.z = StageHandler.STAGE_Z_POS;
 				tempEffect.position = tempPos;
 				tempEffect.parent = objectTransform.parent;
 			}
@@ -2222,9 +2212,8 @@ public class JewelHandler : MonoBehaviour
 		if(orientation == NONE)
 		{
 			tempEffect = (Instantiate(explodeMonoColorEffectPrefab, objectTransform.position, explodeMonoColorEffectPrefab.rotation) as Transform);
-			float tempPosZ = StageHandler.STAGE_Z_POS;
 			Vector3 tempPos = tempEffect.position;
-			tempPos.z = tempPosZ;
+			tempPos.z = StageHandler.STAGE_Z_POS;
 			tempEffect.position = tempPos;
 			tempEffect.parent = objectTransform.parent;
 			tempEffect.particleSystem.startColor = particleFXColor1;
@@ -2232,17 +2221,15 @@ public class JewelHandler : MonoBehaviour
 		else
 		{
 			tempEffect = (Instantiate(explodeBiColorEffectPrefab, objectTransform.position, explodeBiColorEffectPrefab.rotation) as Transform);
-			float tempPosZ2 = StageHandler.STAGE_Z_POS;
-			Vector3 tempPos2 = tempEffect.position;
-			tempPos2.z = tempPosZ2;
-			tempEffect.position = tempPos2;
+			Vector3 tempPos = tempEffect.position;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			tempEffect.position = tempPos;
 			tempEffect.parent = objectTransform.parent;
 			tempEffect.particleSystem.startColor = particleFXColor1;
 			tempEffect2 = (Instantiate(explodeBiColorEffectPrefab, objectTransform.position, explodeBiColorEffectPrefab.rotation) as Transform);
-			float tempPosZ3 = StageHandler.STAGE_Z_POS;
-			Vector3 tempPos3 = tempEffect2.position;
-			tempPos3.z = tempPosZ3;
-			tempEffect2.position = tempPos3;
+			tempPos = tempEffect2.position;
+			tempPos.z = StageHandler.STAGE_Z_POS;
+			tempEffect2.position = tempPos;
 			tempEffect2.parent = objectTransform.parent;
 			tempEffect2.particleSystem.startColor = particleFXColor2;
 		}
@@ -2277,9 +2264,8 @@ public class JewelHandler : MonoBehaviour
 		* Create a effect from an special effect place keeping the same rotation from the particle system
 		*/
 		Transform tempEffect = (Instantiate(jewelFlashEffectPrefab, objectTransform.position, jewelFlashEffectPrefab.rotation) as Transform);
-		float tempPosZ = StageHandler.STAGE_Z_POS;
 		Vector3 tempPos = tempEffect.position;
-		tempPos.z = tempPosZ;
+		tempPos.z = StageHandler.STAGE_Z_POS;
 		tempEffect.position = tempPos;
 		tempEffect.parent = objectTransform.parent;
 		// Matches the flash to the jewel's size. On 4:3 it uses the same scales Start applies;
@@ -2300,19 +2286,18 @@ public class JewelHandler : MonoBehaviour
 		/**
 		* Modify the effect UVs
 		*/
-		MeshFilter tempMesh = (tempEffect.GetComponent(typeof(MeshFilter)) as MeshFilter);
-		Mesh tempMesh2 = tempMesh.mesh;
+		Mesh tempMesh = (tempEffect.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh;
 		// The flash UV is picked by type, not colour, using frames 01 to 05 for types A to E.
 		if(type == JEWEL_TYPE_A)
-			tempMesh2.uv = SpriteInfo.SPRITE_X8_FRAME_01;
+			tempMesh.uv = SpriteInfo.SPRITE_X8_FRAME_01;
 		else if(type == JEWEL_TYPE_B)
-			tempMesh2.uv = SpriteInfo.SPRITE_X8_FRAME_02;
+			tempMesh.uv = SpriteInfo.SPRITE_X8_FRAME_02;
 		else if(type == JEWEL_TYPE_C)
-			tempMesh2.uv = SpriteInfo.SPRITE_X8_FRAME_03;
+			tempMesh.uv = SpriteInfo.SPRITE_X8_FRAME_03;
 		else if(type == JEWEL_TYPE_D)
-			tempMesh2.uv = SpriteInfo.SPRITE_X8_FRAME_04;
+			tempMesh.uv = SpriteInfo.SPRITE_X8_FRAME_04;
 		else if(type == JEWEL_TYPE_E)
-			tempMesh2.uv = SpriteInfo.SPRITE_X8_FRAME_05;
+			tempMesh.uv = SpriteInfo.SPRITE_X8_FRAME_05;
 	}
 	
 	/// <summary>
