@@ -75,8 +75,7 @@ public class FingerHandler : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		Vector3 vec;
-		vec = new Vector3();
+		Vector3 vec = new Vector3();
 		
 		// A finished slice is reset one frame later, so the final segment is tested first.
 		if (slicerState == END_SLICE)
@@ -119,29 +118,20 @@ public class FingerHandler : MonoBehaviour
 			// sampled point to the slicer.
 			if (lastFramePosTimer >= LAST_FRAME_POS_TTL)
 			{
-				Vector3 direction;
-				float length;
+				Vector3 direction = slicerTransform.position - lastFramePosOnScreen;
 				
-				int mask;
+				float length = direction.magnitude;
 				
-				direction = slicerTransform.position - lastFramePosOnScreen;
-				
-				length = direction.magnitude;
-				
-				mask = (1 << StageHandler.SLICE_JEWELS) | (1 << StageHandler.SLICE_ELEMENTS);
+				int mask = (1 << StageHandler.SLICE_JEWELS) | (1 << StageHandler.SLICE_ELEMENTS);
 				
 				direction.Normalize();
 				
 				// Segments shorter than 0.004 are ignored so a still finger does not slice.
 				if (length >= MIN_SLICE_LENGHT)
 				{
-					SliceHandler slicedObject;
+					SliceHandler slicedObject = null;
 					
-					slicedObject = null;
-					
-					RaycastHit[] hits;
-					
-					hits = (RaycastHit[]) Physics.RaycastAll(lastFramePosOnScreen, direction, length, mask);
+					RaycastHit[] hits = Physics.RaycastAll(lastFramePosOnScreen, direction, length, mask);
 					
 					for (int i = 0; i < hits.Length; i++)
 					{
@@ -155,11 +145,7 @@ public class FingerHandler : MonoBehaviour
 					{
 						RaycastHit hit;
 						
-						hit = new RaycastHit();
-						
-						Vector3 vec2;
-				
-						vec2 = startSlicePosOnScreen;
+						Vector3 vec2 = startSlicePosOnScreen;
 						
 						vec2.z -= 1f;
 						
@@ -181,14 +167,9 @@ public class FingerHandler : MonoBehaviour
 		
 		if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS || LoopHandler.devicePlatform == LoopHandler.PLATFORM_ANDROID)
 		{
-			int i;
-			Touch[] touches;
+			Touch[] touches = Input.touches;
 			
-			i = 0;
-			
-			touches = Input.touches;
-			
-			for (; i < touches.Length; i++)
+			for (int i = 0; i < touches.Length; i++)
 			{
 				
 				// The first finger that starts or moves becomes the tracked one; others are

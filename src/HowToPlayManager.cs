@@ -46,18 +46,15 @@ public class HowToPlayManager : MonoBehaviour
 
     public virtual void LoadInGameAssets()
     {
-        int index = 0;
         // Textures are loaded only when at least one card is still unseen (0 or 1); otherwise
         // nothing more needs showing.
         bool hasUnseenHowTo = false;
-        index = 0;
-        for (; index < LoopHandler.howToTextsNeededList.Length; index++)
+        for (int index = 0; index < LoopHandler.howToTextsNeededList.Length; index++)
             if (LoopHandler.howToTextsNeededList[index] != 2)
             {
                 hasUnseenHowTo = true;
                 break;
             }
-        Texture2D bgTexture;
         if (LoopHandler.enableHowToPlay == 1)
         {
             if (hasUnseenHowTo)
@@ -66,11 +63,9 @@ public class HowToPlayManager : MonoBehaviour
                 element02Renderer.material.mainTexture = (Texture)Resources.Load("Texture/InGame_Elements/powerup_electricity_256");
                 element03Renderer.material.mainTexture = (Texture)Resources.Load("Texture/InGame_Elements/hourglass_bonus_256");
                 element04Renderer.material.mainTexture = (Texture)Resources.Load("Texture/InGame_Elements/hourglass_malus_256");
-                bgTexture = (Texture2D)Resources.Load("Texture/InGame_UI/howto_bg_256");
-                int rendererIndex = 0;
-                Renderer[] renderers = bgRendererList;
-                for (int count = renderers.Length; rendererIndex < count; rendererIndex++)
-                    renderers[rendererIndex].material.mainTexture = bgTexture;
+                Texture2D bgTexture = (Texture2D)Resources.Load("Texture/InGame_UI/howto_bg_256");
+                foreach (Renderer bgRenderer in bgRendererList)
+                    bgRenderer.material.mainTexture = bgTexture;
             }
         }
     }
@@ -83,10 +78,8 @@ public class HowToPlayManager : MonoBehaviour
             element02Renderer.material.mainTexture = null;
             element03Renderer.material.mainTexture = null;
             element04Renderer.material.mainTexture = null;
-            int rendererIndex = 0;
-            Renderer[] renderers = bgRendererList;
-            for (int count = renderers.Length; rendererIndex < count; rendererIndex++)
-                renderers[rendererIndex].material.mainTexture = null;
+            foreach (Renderer bgRenderer in bgRendererList)
+                bgRenderer.material.mainTexture = null;
         }
     }
 

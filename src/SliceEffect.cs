@@ -56,9 +56,7 @@ public class SliceEffect : MonoBehaviour
 	{
 		if (LoopHandler.gameInPause && LoopHandler.needGameOverState == false) return;
 		
-		float delta;
-		
-		delta = Time.deltaTime;
+		float delta = Time.deltaTime;
 		
 		// Capping delta at 0.0625 keeps the bounce and fade from skipping on slow frames.
 		if (delta > 0.0625f) delta = 0.0625f;
@@ -87,33 +85,21 @@ public class SliceEffect : MonoBehaviour
 		
 		if (t < 1)
 		{
-			float r;
-			
-			r = P1_BOUNCE * t;
-			
-			float c;
-			
-			c = P2_BOUNCE;
-			
-			float final;
-			
 			// With phase offset 4.712389 the cosine starts at zero, so the bounce grows from the
 			// default scale; amplitude fades from 16 to 0 as t goes from 0 to 1.
-			final = Mathf.Cos(r + c) * (MAX_SCALE * (1 - t));
+			float height = Mathf.Cos(P1_BOUNCE * t + P2_BOUNCE) * (MAX_SCALE * (1 - t));
 			
-			if (final < 0) final = -final;
-			
-			float f;
+			if (height < 0) height = -height;
 			
 			// Width grows by one eighth of the height bounce.
-			f = final * 0.125f;
+			float width = height * 0.125f;
 			
-			final += defaultScale.y;
+			height += defaultScale.y;
 			
-			f += defaultScale.x;
+			width += defaultScale.x;
 			
-			tmpVec.x = f;
-			tmpVec.y = final;
+			tmpVec.x = width;
+			tmpVec.y = height;
 			tmpVec.z = defaultScale.z;
 			
 			objectTransform.localScale = tmpVec;
