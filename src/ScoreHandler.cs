@@ -103,8 +103,7 @@ public class ScoreHandler : MonoBehaviour
 	{
 		if (LoopHandler.gameInPause && LoopHandler.needGameOverState == false) return;
 		
-		float delta;
-		delta = Time.deltaTime;
+		float delta = Time.deltaTime;
 		
 		// Delta is capped at 0.0625 so a long frame cannot jump the animation or combo timer.
 		if (delta > 0.0625f) delta = 0.0625f;
@@ -220,13 +219,11 @@ public class ScoreHandler : MonoBehaviour
 	/// </summary>
 	public static void ComputeScore(int score, bool generateCombo, Vector3 newPos)
 	{
-		int finalScore;
-		
 		if (generateCombo)
 		{
 			comboTimer = 0;
 			currentHitsCombo++;
-			finalScore = score * currentHitsCombo;
+			int finalScore = score * currentHitsCombo;
 			lastScore = currentScore;
 			currentScore += finalScore;
 			
@@ -248,12 +245,9 @@ public class ScoreHandler : MonoBehaviour
 			// object.
 			newPos.y += 0.04f;
 			
-			Transform newTextEarnedPrefab;
-			TextMesh newTextEarnedPrefabTextMesh;
+			Transform newTextEarnedPrefab = (Transform) Instantiate(textEarnedPrefabTransform, newPos, textEarnedPrefabTransform.rotation);
 			
-			newTextEarnedPrefab = (Transform) Instantiate(textEarnedPrefabTransform, newPos, textEarnedPrefabTransform.rotation);
-			
-			newTextEarnedPrefabTextMesh = (TextMesh)newTextEarnedPrefab.GetComponent(typeof(TextMesh));
+			TextMesh newTextEarnedPrefabTextMesh = (TextMesh)newTextEarnedPrefab.GetComponent(typeof(TextMesh));
 			
 			newTextEarnedPrefabTextMesh.text = "+$" + finalScore;
 		
@@ -265,12 +259,9 @@ public class ScoreHandler : MonoBehaviour
 			
 			newPos.y += 0.04f;
 			
-			Transform newTextEarnedPrefab;
-			TextMesh newTextEarnedPrefabTextMesh;
+			Transform newTextEarnedPrefab = (Transform) Instantiate(textEarnedPrefabTransform, newPos, textEarnedPrefabTransform.rotation);
 			
-			newTextEarnedPrefab = (Transform) Instantiate(textEarnedPrefabTransform, newPos, textEarnedPrefabTransform.rotation);
-			
-			newTextEarnedPrefabTextMesh = (TextMesh)newTextEarnedPrefab.GetComponent(typeof(TextMesh));
+			TextMesh newTextEarnedPrefabTextMesh = (TextMesh)newTextEarnedPrefab.GetComponent(typeof(TextMesh));
 			
 			newTextEarnedPrefabTextMesh.text = "+$" + score;
 		

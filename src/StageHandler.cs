@@ -429,9 +429,7 @@ using System;
              // Each hint index 0 to 8 is shown at most once. The flag is set in memory and in
              // PlayerPrefs under "howTo<n>-show", so it persists across sessions. All pending
              // hints in the same frame set the same pause request.
-             int needHowToPlay;
-             
-             needHowToPlay = 0;
+             int needHowToPlay = 0;
              if(LoopHandler.enableHowToPlay==1 && LoopHandler.howToTextsNeededList[needHowToPlay]==0)
              {
                 LoopHandler.needHowToPlayPause=true;
@@ -503,7 +501,6 @@ using System;
                 PlayerPrefs.SetInt("howTo"+needHowToPlay+"-show",LoopHandler.howToTextsNeededList[needHowToPlay]);
              }
              
-             float tempHue;
              Color tempColor;
 
             if(playerTimeSlowEnable)
@@ -525,15 +522,13 @@ using System;
                 // units per second, about 0.17 s each way, which makes the bar flash.
                 if(timeBarChargeColorState==COLOR_DW)
                 {
-                    tempHue=timeBarChargeRenderer.material.color.b-deltaTime*6;
                     tempColor=timeBarChargeRenderer.material.color;
-                    tempColor.b=tempHue;
+                    tempColor.b=timeBarChargeRenderer.material.color.b-deltaTime*6;
                     timeBarChargeRenderer.material.color=tempColor;
                     if(timeBarChargeRenderer.material.color.b<=0)
                     {
-                        tempHue=0;
                         tempColor=timeBarChargeRenderer.material.color;
-                        tempColor.b=tempHue;
+                        tempColor.b=0;
                         timeBarChargeRenderer.material.color=tempColor;
                         timeBarChargeColorState=COLOR_UP;
                     }
@@ -542,15 +537,13 @@ using System;
                 if(timeBarChargeColorState==COLOR_UP)
                 {
 
-                    tempHue=timeBarChargeRenderer.material.color.b+deltaTime*6;
                     tempColor=timeBarChargeRenderer.material.color;
-                    tempColor.b=tempHue;
+                    tempColor.b=timeBarChargeRenderer.material.color.b+deltaTime*6;
                     timeBarChargeRenderer.material.color=tempColor;
                     if(timeBarChargeRenderer.material.color.b>=1)
                     {
-                        tempHue=1;
                         tempColor=timeBarChargeRenderer.material.color;
-                        tempColor.b=tempHue;
+                        tempColor.b=1;
                         timeBarChargeRenderer.material.color=tempColor;
                         timeBarChargeColorState=COLOR_DW;
                     }
@@ -565,16 +558,14 @@ using System;
 
                 // When slow-time is off, blue is raised back to 1 and held there. The color state
                 // is reset to COLOR_DW so the next flash starts by dimming.
-                tempHue=timeBarChargeRenderer.material.color.b+deltaTime*6;
                 tempColor=timeBarChargeRenderer.material.color;
-                tempColor.b=tempHue;
+                tempColor.b=timeBarChargeRenderer.material.color.b+deltaTime*6;
                 timeBarChargeRenderer.material.color=tempColor;
                 
                 if(timeBarChargeRenderer.material.color.b>=1)
                 {
-                    tempHue=1;
                     tempColor=timeBarChargeRenderer.material.color;
-                    tempColor.b=tempHue;
+                    tempColor.b=1;
                     timeBarChargeRenderer.material.color=tempColor;
                     timeBarChargeColorState=COLOR_DW;
                 }
@@ -584,8 +575,7 @@ using System;
             // charge matches the 8.8 set in Init and the 0.01 floor gives 0.088.
             if(playerTimeCharge!=playerLastTimeCharge)
             {
-                 tempHue=playerTimeCharge*8.8f;
-                 timeBarChargeTransform.localScale=new Vector3(timeBarChargeTransform.localScale.x,tempHue,timeBarChargeTransform.localScale.z);
+                 timeBarChargeTransform.localScale=new Vector3(timeBarChargeTransform.localScale.x,playerTimeCharge*8.8f,timeBarChargeTransform.localScale.z);
                  playerLastTimeCharge=playerTimeCharge;
             }
 
@@ -614,14 +604,12 @@ using System;
                 // Scroll speed grows with the combo. Example: combo 10 at 0.016 s gives
                 // 0.016*10*0.01 + 0.016*0.02 = 0.00192 UV per frame. It is capped at 0.25 per
                 // frame.
-                tempHue=deltaTime*ScoreHandler.currentHitsCombo*0.01f+deltaTime*0.02f;
-                if(tempHue>=0.25f)
-                    tempHue=0.25f;
+                float scrollStep=deltaTime*ScoreHandler.currentHitsCombo*0.01f+deltaTime*0.02f;
+                if(scrollStep>=0.25f)
+                    scrollStep=0.25f;
                 
-                Vector2 tempUvOffset;
-                
-                tempUvOffset=bgChessboardRenderer.material.mainTextureOffset;
-                tempUvOffset.x+=tempHue;
+                Vector2 tempUvOffset=bgChessboardRenderer.material.mainTextureOffset;
+                tempUvOffset.x+=scrollStep;
                 bgChessboardRenderer.material.mainTextureOffset=tempUvOffset;
                 
                 // The offset is wrapped back to 0 once it passes 1, so the float never grows
@@ -693,9 +681,8 @@ using System;
         Component[] objectChildren=this.GetComponentsInChildren(typeof(Transform));
         
         // Blue is restored to 1 so the next session starts with an unflashed bar.
-        float f=1.00f;
         Color tempColor=timeBarChargeRenderer.material.color;
-        tempColor.b=f;
+        tempColor.b=1.00f;
         timeBarChargeRenderer.material.color=tempColor;
 
         timeBarChargeColorState=COLOR_DW;
