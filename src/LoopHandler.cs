@@ -247,12 +247,12 @@ public class LoopHandler : MonoBehaviour
 		
 		// screen settings
 		if (Screen.width >= Screen.height) {
-			xWidth = (float)(Screen.width);
-			yHeight = (float)(Screen.height);
+			xWidth = Screen.width;
+			yHeight = Screen.height;
 		}
 		else {
-			xWidth = (float)(Screen.height);
-			yHeight = (float)(Screen.width);
+			xWidth = Screen.height;
+			yHeight = Screen.width;
 		}
 		deviceScreenAR = xWidth / yHeight;
 		if (deviceScreenAR <= 1.415f) {
@@ -679,13 +679,13 @@ public class LoopHandler : MonoBehaviour
 					this.LoadMenuAssets();
 					AudioManager.PlayMusic(AudioManager.MENU_MUSIC);
 					this.eLANBEVIALogoRenderer.enabled = true;
-					this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, (0));
+					this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, 0);
 				}
 				else {
 					this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, (this.eLANBEVIALogoRenderer.material.color.a + (frameSpeed * 0.75f)));
 					if (this.eLANBEVIALogoRenderer.material.color.a >= 1) {
 						this.timer1 = 0;
-						this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, (1));
+						this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, 1);
 						LoopHandler.loopSubState = LoopHandler.UPDATE_STATE;
 					}
 				}
@@ -706,7 +706,7 @@ public class LoopHandler : MonoBehaviour
 				this.eLANBEVIALogoRenderer.material.color = new Color(this.eLANBEVIALogoRenderer.material.color.r, this.eLANBEVIALogoRenderer.material.color.g, this.eLANBEVIALogoRenderer.material.color.b, (this.eLANBEVIALogoRenderer.material.color.a - (frameSpeed * 0.75f)));
 				if (this.eLANBEVIALogoRenderer.material.color.a <= 0) {
 					this.timer1 = 0;
-					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (1));
+					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 1);
 					UnityEngine.Object.Destroy(this.eLANBEVIALogoRenderer.gameObject);
 					this.stageScript.CleanUp();
 					LoopHandler.loopMainState = LoopHandler.MAIN_STATE;
@@ -751,7 +751,7 @@ public class LoopHandler : MonoBehaviour
 				}
 				this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (this.bgBlackRenderer.material.color.a - (frameSpeed * 0.5f)));
 				if(this.bgBlackRenderer.material.color.a <= 0) {
-					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (0));
+					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 0);
 					if (LoopHandler.loopPrevState == LoopHandler.CREDITS_STATE) {
 						if (!this.isContent1Unlocked) // if not unlocked, hide the banner ad when leaving credits
 							StartCoroutine_Auto(this.ShowBannerAd(false, 0));
@@ -821,14 +821,14 @@ public class LoopHandler : MonoBehaviour
 						this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (this.textSlice.renderer.material.color.a + (frameSpeed * 2)));
 						if (this.textSlice.renderer.material.color.a >= 1) {
 							this.textSliceState = 1;
-							this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (1));
+							this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, 1);
 						}
 					}
 					else if (this.textSliceState == 1) {
 						this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (this.textSlice.renderer.material.color.a - (frameSpeed * 2)));
 						if (this.textSlice.renderer.material.color.a <= 0) {
 							this.textSliceState = 0;
-							this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (0));
+							this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, 0);
 							if (this.timer5 >= 10)
 								this.timer5 = 0;
 						}
@@ -1049,7 +1049,7 @@ public class LoopHandler : MonoBehaviour
 						this.timer4 = 2;
 						this.timer5 = 0;
 						this.textSliceState = 0;
-						this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (0));
+						this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, 0);
 						AudioManager.StopMusic();
 						if (!this.isContent1Unlocked)
 							StartCoroutine_Auto(this.ShowBannerAd(true, 0));
@@ -1080,7 +1080,7 @@ public class LoopHandler : MonoBehaviour
 					// the transition to black
 					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (this.bgBlackRenderer.material.color.a + (frameSpeed * 0.75f)));
 					if (this.bgBlackRenderer.material.color.a >= 1) {
-						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (1));
+						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 1);
 						this.eGameTitleTransform.localScale = new Vector3(0, 0, 0);
 						Transform.Destroy(this.jewelStartScript.gameObject);
 						this.UnloadMenuAssets();
@@ -1108,7 +1108,7 @@ public class LoopHandler : MonoBehaviour
 					this.timer4 = 2;
 					this.timer5 = 0;
 					this.textSliceState = 0;
-					this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, (0));
+					this.textSlice.renderer.material.color = new Color(this.textSlice.renderer.material.color.r, this.textSlice.renderer.material.color.g, this.textSlice.renderer.material.color.b, 0);
 					this.jewelStartTransform.collider.enabled = false;
 					this.eJewelFlareRenderer.enabled = false;
 					LoopHandler.loopMainState = LoopHandler.CREDITS_STATE;
@@ -1217,7 +1217,7 @@ public class LoopHandler : MonoBehaviour
 					if (this.bgBlackRenderer.material.color.a <= 0) {
 						this.needInGameFadeIn = false;
 						this.bgBlackRenderer.enabled = false;
-						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (0));
+						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 0);
 					}
 				}
 				else if (LoopHandler.needGameOverState || StageHandler.playerState == StageHandler.DEAD) {
@@ -1309,7 +1309,7 @@ public class LoopHandler : MonoBehaviour
 					Time.timeScale = 0;
 					this.ActivateUI();
 					this.bgBlackRenderer.enabled = true;
-					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (0.5f));
+					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 0.5f);
 					LoopHandler.loopSubState = LoopHandler.UPDATE_STATE;
 				}
 			}
@@ -1343,7 +1343,7 @@ public class LoopHandler : MonoBehaviour
 					else
 						Time.timeScale = 1;
 					this.bgBlackRenderer.enabled = false;
-					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (0));
+					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 0);
 					LoopHandler.loopMainState = LoopHandler.INGAME_STATE;
 					LoopHandler.loopSubState = LoopHandler.ENTER_STATE;
 					LoopHandler.loopPrevState = LoopHandler.PAUSE_STATE;
@@ -1354,7 +1354,7 @@ public class LoopHandler : MonoBehaviour
 					if (this.bgBlackRenderer.material.color.a >= 1) {
 						LoopHandler.needGamePauseState = false;
 						LoopHandler.gameInPause = false;
-						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (1));
+						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 1);
 						this.stageScript.ClearFinal();
 						this.UnloadInGameAssets();
 						this.stageScript.CleanUp();
@@ -1373,7 +1373,7 @@ public class LoopHandler : MonoBehaviour
 					LoopHandler.gameInPause = true;
 					this.ActivateUI();
 					this.bgBlackRenderer.enabled = true;
-					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (0.5f));
+					this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 0.5f);
 					this.textStatLevelTransform.localScale = new Vector3(0, 0, 0);
 					this.textStatEarnedTransform.localScale = new Vector3(0, 0, 0);
 					this.textStatJewelSmashedTransform.localScale = new Vector3(0, 0, 0);
@@ -1507,7 +1507,7 @@ public class LoopHandler : MonoBehaviour
 					if (this.bgBlackRenderer.material.color.a >= 1) {
 						needGameOverState = false;
 						LoopHandler.gameInPause = false;
-						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (1));
+						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 1);
 						this.stageScript.ClearFinal();
 						this.stageScript.CleanUp();
 						LoopHandler.loopMainState = LoopHandler.INGAME_STATE;
@@ -1521,7 +1521,7 @@ public class LoopHandler : MonoBehaviour
 					if (this.bgBlackRenderer.material.color.a >= 1) {
 						needGameOverState = false;
 						LoopHandler.gameInPause = false;
-						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, (1));
+						this.bgBlackRenderer.material.color = new Color(this.bgBlackRenderer.material.color.r, this.bgBlackRenderer.material.color.g, this.bgBlackRenderer.material.color.b, 1);
 						this.stageScript.ClearFinal();
 						this.UnloadInGameAssets();
 						this.stageScript.CleanUp();
