@@ -243,7 +243,7 @@ public class LoopHandler : MonoBehaviour
 		this.buttonPauseCollider = this.buttonPauseRenderer.GetComponent(typeof(Collider)) as Collider;
 		this.buttonShareSMSCollider = this.buttonShareSMSRenderer.GetComponent(typeof(Collider)) as Collider;
 		this.buttonShareEmailCollider = this.buttonShareEmailRenderer.GetComponent(typeof(Collider)) as Collider;
-		this.objectTransform = base.transform;
+		this.objectTransform = transform;
 		
 		// screen settings
 		if (Screen.width >= Screen.height) {
@@ -1639,8 +1639,8 @@ public class LoopHandler : MonoBehaviour
 		
 		// main menu audio and jewel start prefab
 		AudioManager.LoadMenuAssets();
-		GameObject gameMenuAudioAsset = (GameObject)Resources.Load("Prefab/JewelStart");
-		this.jewelStartPrefab = gameMenuAudioAsset.transform;
+		GameObject jewelStartAsset = (GameObject)Resources.Load("Prefab/JewelStart");
+		this.jewelStartPrefab = jewelStartAsset.transform;
 	}
 	
 	private void LoadInGameAssets()

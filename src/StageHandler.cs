@@ -143,8 +143,7 @@ using System;
         Mesh tempSliceMesh=timeBarChargeMeshFilter.mesh;
         Vector3[] tempSliceVertices=tempSliceMesh.vertices;
          
-        int sliceVertIndex;
-        for(sliceVertIndex=0;sliceVertIndex<tempSliceVertices.Length;sliceVertIndex++)
+        for(int sliceVertIndex=0;sliceVertIndex<tempSliceVertices.Length;sliceVertIndex++)
             tempSliceVertices[sliceVertIndex].y+=0.0125f;
          
         tempSliceMesh.vertices=tempSliceVertices;
@@ -177,7 +176,7 @@ using System;
      /// </summary>
      public virtual void AdjustToCurrentScreen()
      {
-         float f;
+         float scaleFactor;
          float xyAspectRatio=LoopHandler.xWidth/LoopHandler.yHeight;
          float xyAspectRatioDevice=xyAspectRatio/LoopHandler.deviceScreenAR;
          
@@ -186,11 +185,11 @@ using System;
              // Because 0.052 is positive, this test is the same as ratio below 1. The factor is
              // clamped to at least 1, so the background never shrinks below its base scale.
              if(0.052f*xyAspectRatioDevice<0.052f)
-                 f=1;
+                 scaleFactor=1;
              else
-                 f=xyAspectRatioDevice;
+                 scaleFactor=xyAspectRatioDevice;
              
-             bgStaticRenderer.transform.localScale=new Vector3(0.052f*f,0.052f*f,0.052f*f);
+             bgStaticRenderer.transform.localScale=new Vector3(0.052f*scaleFactor,0.052f*scaleFactor,0.052f*scaleFactor);
      
              ElementsGenerator.POS_SLOT_A.x=ElementsGenerator.POS_SLOT_A_UP.x= -0.36f;
              ElementsGenerator.POS_SLOT_B.x=ElementsGenerator.POS_SLOT_B_UP.x= -0.20f;
@@ -202,11 +201,11 @@ using System;
          if(LoopHandler.deviceScreenAR==LoopHandler.SCREEN_AR_4_3)
          {
              if(0.053f*xyAspectRatioDevice<0.053f)
-                 f=1;
+                 scaleFactor=1;
              else
-                 f=xyAspectRatioDevice;
+                 scaleFactor=xyAspectRatioDevice;
              
-             bgStaticRenderer.transform.localScale=new Vector3(0.053f*f,0.053f*f,0.053f*f);
+             bgStaticRenderer.transform.localScale=new Vector3(0.053f*scaleFactor,0.053f*scaleFactor,0.053f*scaleFactor);
      
              ElementsGenerator.POS_SLOT_A.x=ElementsGenerator.POS_SLOT_A_UP.x= -0.33f;
              ElementsGenerator.POS_SLOT_B.x=ElementsGenerator.POS_SLOT_B_UP.x= -0.17f;
@@ -234,19 +233,19 @@ using System;
      /// </summary>
      public virtual void LoadInGameAssets()
      {
-         Texture stageA=Resources.Load("Texture/InGame_UI/AtlasSheet#Time_Bar") as Texture;
-         Texture stageB=Resources.Load("Texture/Menu_UI/jewel_start_512") as Texture;
+         Texture timeBarTexture=Resources.Load("Texture/InGame_UI/AtlasSheet#Time_Bar") as Texture;
+         Texture lifePointTexture=Resources.Load("Texture/Menu_UI/jewel_start_512") as Texture;
          
-         timeBarChargeRenderer.material.mainTexture=stageA;
-         timeBarFrameRenderer.material.mainTexture=stageA;
+         timeBarChargeRenderer.material.mainTexture=timeBarTexture;
+         timeBarFrameRenderer.material.mainTexture=timeBarTexture;
          
-         lifePoint01Renderer.material.mainTexture=stageB;
-         lifePoint02Renderer.material.mainTexture=stageB;
-         lifePoint03Renderer.material.mainTexture=stageB;
+         lifePoint01Renderer.material.mainTexture=lifePointTexture;
+         lifePoint02Renderer.material.mainTexture=lifePointTexture;
+         lifePoint03Renderer.material.mainTexture=lifePointTexture;
          
-         Texture stageC=Resources.Load("Texture/InGame_Backgrounds/BG_Chessboard_white_1024") as Texture;
+         Texture chessboardTexture=Resources.Load("Texture/InGame_Backgrounds/BG_Chessboard_white_1024") as Texture;
          
-         bgChessboardRenderer.material.mainTexture=stageC;
+         bgChessboardRenderer.material.mainTexture=chessboardTexture;
          
          // Stage constants 0 to 4 map to the files BG_01 to BG_05.
          if(currentStage==STAGE_01)
