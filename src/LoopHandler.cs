@@ -104,7 +104,6 @@ public class LoopHandler : MonoBehaviour
 	private bool isAppLicensed = true;
 	bool isTablet = false;
 	private bool isBannerCreated = false;
-	// day 2
 	private bool isIADAvailable = false;
 	private bool isInAppBillingSupported = false;
 	private bool isContent1Unlocked = false;
@@ -472,7 +471,7 @@ public class LoopHandler : MonoBehaviour
 							needChangeMainState = true;
 							needButtonResume = true;
 						}
-						// day 2 - Time Slow feature
+						// Time Slow feature
 						else if (Input.touchCount >= 2 && !this.needInGameFadeIn) {
 							if (LoopHandler.enableHowToPlay == 0) { // just in case that the player never see How To Play (for safety)
 								Transform timeslowFXObject = null;
@@ -727,8 +726,7 @@ public class LoopHandler : MonoBehaviour
                         this.textLoading.renderer.enabled = false;
 						AudioManager.PlayMusic(AudioManager.MENU_MUSIC);
 					}
-					Transform jewelStartObject = null;
-					jewelStartObject = (Transform)Transform.Instantiate(this.jewelStartPrefab, this.jewelStartPrefab.position, this.jewelStartPrefab.rotation);
+					Transform jewelStartObject = (Transform)Transform.Instantiate(this.jewelStartPrefab, this.jewelStartPrefab.position, this.jewelStartPrefab.rotation);
 					jewelStartObject.parent = this.mainUITransform;
 					this.jewelStartScript = (SliceHandler)jewelStartObject.GetComponent(typeof(SliceHandler));
 					this.jewelStartTransform = jewelStartObject;
@@ -761,7 +759,6 @@ public class LoopHandler : MonoBehaviour
 						if (!this.isContent1Unlocked)
 							StartCoroutine_Auto(this.ShowBannerAd(false, 0));
 					}
-					// day 2
 					if (!this.isContent1Unlocked && Application.internetReachability != NetworkReachability.NotReachable) {
 						if (!this.isSamsungAndroidMarket || this.samsungExtraAds)
 							this.ShowExtraInterstitialAd(LoopHandler.STANDARD, this.INTERSTITIAL_MENU_FREQUENCY);
@@ -778,11 +775,9 @@ public class LoopHandler : MonoBehaviour
 							
 						}
 					}
-					// day 3
 					if (this.requestMoreApps) {
 						this.requestMoreApps = false;
 					}
-					// day 4
 					if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_ANDROID) {
 						// if not in Samsung market, enable google promotions
 						if (!this.isSamsungAndroidMarket || this.samsungExtraAds)
@@ -836,7 +831,7 @@ public class LoopHandler : MonoBehaviour
 				}
 				// enable effects on the Jewel Start
 				float timeJewelScale = frameSpeed * 4.8f;
-				float timeJewelPosition = frameSpeed * 0.048f;
+				float timeTitleScale = frameSpeed * 0.048f;
 				float jewelScale = 0;
 				if (deviceScreenAR == SCREEN_AR_4_3) {
 					jewelScale = 5.0f;
@@ -863,7 +858,7 @@ public class LoopHandler : MonoBehaviour
 				}
 				// the title
 				if (this.eGameTitleTransform.localScale.x < 0.06f) {
-					this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale + new Vector3(timeJewelPosition, timeJewelPosition, timeJewelPosition * 0.5f);
+					this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale + new Vector3(timeTitleScale, timeTitleScale, timeTitleScale * 0.5f);
 				}
 				else if (this.eGameTitleTransform.localScale.x != 0.06f) {
 					this.eGameTitleTransform.localScale = new Vector3(0.06f, 0.06f, 0.03f);
@@ -872,7 +867,6 @@ public class LoopHandler : MonoBehaviour
 				this.angleRot1 += frameSpeed;
 				float yOffset = Mathf.Sin(this.angleRot1 * 6) * 0.5f;
 				this.buttonPurchaseTransform.localScale = this.defaultPurchaseButtonScale + new Vector3(yOffset, yOffset, 0);
-				// day 3
 				if (this.jewelStartScript != null && this.jewelStartScript.sliceState == SliceHandler.SLICED_OBJECT) {
 					this.eJewelFlareRenderer.enabled = false;
 					LoopHandler.loopSubState = LoopHandler.EXIT_STATE;
@@ -1068,9 +1062,9 @@ public class LoopHandler : MonoBehaviour
 						this.jewelStartTransform.localScale = new Vector3(0, 0, 0);
 					}
 					// the title
-					float timeJewelPosition = frameSpeed * 0.024f;
+					float timeTitleScale = frameSpeed * 0.024f;
 					if (this.eGameTitleTransform.localScale.x > 0) {
-						this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale - new Vector3(timeJewelPosition, timeJewelPosition, timeJewelPosition * 0.5f);
+						this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale - new Vector3(timeTitleScale, timeTitleScale, timeTitleScale * 0.5f);
 					}
 					else if (this.eGameTitleTransform.localScale.x != 0) {
 						this.eGameTitleTransform.localScale = new Vector3(0, 0, 0);
@@ -1146,7 +1140,7 @@ public class LoopHandler : MonoBehaviour
 				}
 				// enable effects on the Jewel Start
 				float timeJewelScale = frameSpeed * 2.4f;
-				float timeJewelPosition = frameSpeed * 0.024f;
+				float timeTitleScale = frameSpeed * 0.024f;
 				if (this.jewelStartTransform.localScale.x > 0) {
 					this.jewelStartTransform.localScale = this.jewelStartTransform.localScale - new Vector3(timeJewelScale, timeJewelScale, timeJewelScale);
 				}
@@ -1155,7 +1149,7 @@ public class LoopHandler : MonoBehaviour
 				}
 				// the title
 				if (this.eGameTitleTransform.localScale.x > 0) {
-					this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale - new Vector3(timeJewelPosition, timeJewelPosition, timeJewelPosition * 0.5f);
+					this.eGameTitleTransform.localScale = this.eGameTitleTransform.localScale - new Vector3(timeTitleScale, timeTitleScale, timeTitleScale * 0.5f);
 				}
 				else if (this.eGameTitleTransform.localScale.x != 0) {
 					this.eGameTitleTransform.localScale = new Vector3(0, 0, 0);
@@ -1233,7 +1227,6 @@ public class LoopHandler : MonoBehaviour
 						LoopHandler.loopNewState = LoopHandler.PAUSE_STATE;
 					}
 					else {
-						// day2
 						if (needButtonResume && LoopHandler.gameInPause) {
 							LoopHandler.gameInPause = false;
 							Time.timeScale = 1;
@@ -1722,7 +1715,6 @@ public class LoopHandler : MonoBehaviour
 	
 	private void ActivateUI()
 	{
-		// day 1
 		if (LoopHandler.loopMainState == LoopHandler.SPLASH_STATE) {
 			this.eLANBEVIALogoRenderer.gameObject.active = true;
 			this.bgBlackRenderer.gameObject.active = true;
@@ -1735,14 +1727,11 @@ public class LoopHandler : MonoBehaviour
 			this.eJewelFlareRenderer.gameObject.active = true;
 			this.bgStaticRenderer.gameObject.active = true;
 			this.bgChessboardRenderer.gameObject.active = true;
-			// day 2
 			if (!this.isSamsungAndroidMarket && !this.isContent1Unlocked)
 				this.buttonPurchaseRenderer.gameObject.active = true;
 			else
 				this.buttonPurchaseRenderer.gameObject.active = false;
-			// day 3
 			this.buttonMoreGamesRenderer.gameObject.active = true;
-			// day 4
 			if (!this.isSamsungAndroidMarket || this.samsungSocialGaming)
 				this.buttonSocialGamingRenderer.gameObject.active = true;
 			else
@@ -1765,7 +1754,6 @@ public class LoopHandler : MonoBehaviour
 			this.textGameVersion.gameObject.active = true;
 			this.creditsMenubarScript.gameObject.active = true;
 		}
-		// day 2
 		else if (LoopHandler.loopMainState == LoopHandler.CREDITS_STATE) {
 			this.creditsUIInfoTransform.gameObject.SetActiveRecursively(true);
 			if (!this.isContent1Unlocked)
@@ -1788,7 +1776,6 @@ public class LoopHandler : MonoBehaviour
 		else if (LoopHandler.loopMainState == LoopHandler.GAMEOVER_STATE) {
 			this.buttonMenuRenderer.gameObject.active = true;
 			this.buttonResumeRenderer.gameObject.active = true;
-			// day 4
 			if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS && this.isSmsSupported)
 				this.buttonShareSMSRenderer.gameObject.active = true;
 			if ((LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS && this.isEmailSupported) || (LoopHandler.devicePlatform != LoopHandler.PLATFORM_IOS))
@@ -1811,12 +1798,9 @@ public class LoopHandler : MonoBehaviour
 			this.eJewelFlareRenderer.gameObject.active = false;
 			this.bgStaticRenderer.gameObject.active = false;
 			this.bgChessboardRenderer.gameObject.active = false;
-			// day 2
 			if (!this.isContent1Unlocked)
 				this.buttonPurchaseRenderer.gameObject.active = false;
-			// day 3
 			this.buttonMoreGamesRenderer.gameObject.active = false;
-			// day 4
 			this.buttonSocialGamingRenderer.gameObject.active = false;
 			this.buttonCreditsRenderer.gameObject.active = false;
 			this.buttonQuitRenderer.gameObject.active = false;
@@ -1830,7 +1814,6 @@ public class LoopHandler : MonoBehaviour
 			this.textGameVersion.gameObject.active = false;
 			this.creditsMenubarScript.gameObject.active = false;
 		}
-		// day 2
 		else if (LoopHandler.loopPrevState == LoopHandler.CREDITS_STATE) {
 			this.creditsUIInfoTransform.gameObject.SetActiveRecursively(false);
 			if (!this.isSamsungAndroidMarket && !this.isContent1Unlocked)
@@ -1860,7 +1843,6 @@ public class LoopHandler : MonoBehaviour
 			}
 			this.buttonMenuRenderer.gameObject.active = false;
 			this.buttonResumeRenderer.gameObject.active = false;
-			// day 4
 			if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS && this.isSmsSupported)
 				this.buttonShareSMSRenderer.gameObject.active = false;
 			if ((LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS && this.isEmailSupported) || (LoopHandler.devicePlatform != LoopHandler.PLATFORM_IOS))
