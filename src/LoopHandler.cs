@@ -1371,11 +1371,11 @@ public class LoopHandler : MonoBehaviour
 					this.textStatComboCountTransform.localScale = new Vector3(0, 0, 0);
 					this.textStatMaxHitsTransform.localScale = new Vector3(0, 0, 0);
 					ScoreHandler.FlushComboStats();
-					this.textStatLevel.text = "Level - " + (StageHandler.currentLevel);
-					this.textStatEarned.text = "$$$ Earned = $" + (ScoreHandler.currentScore);
-					this.textStatJewelSmashed.text = "Jewels smashed = " + (ScoreHandler.jewelsCount);
-					this.textStatComboCount.text = "Max combo count = " + (ScoreHandler.comboCount);
-					this.textStatMaxHits.text = "Best multiplier = x" + (ScoreHandler.maxHitsCount);
+					this.textStatLevel.text = "Level - " + StageHandler.currentLevel;
+					this.textStatEarned.text = "$$$ Earned = $" + ScoreHandler.currentScore;
+					this.textStatJewelSmashed.text = "Jewels smashed = " + ScoreHandler.jewelsCount;
+					this.textStatComboCount.text = "Max combo count = " + ScoreHandler.comboCount;
+					this.textStatMaxHits.text = "Best multiplier = x" + ScoreHandler.maxHitsCount;
 					LoopHandler.loopSubState = LoopHandler.UPDATE_STATE;
 				}
 			}
